@@ -9,16 +9,16 @@ namespace IVIExample
 	{
 		internal System.Windows.Forms.Label Label1;
 		private System.Windows.Forms.GroupBox SelectIOType;
-		private System.Windows.Forms.RadioButton LANType;
-		private System.Windows.Forms.RadioButton USBType;
-		private System.Windows.Forms.RadioButton GPIBType;
-		private System.Windows.Forms.TextBox lanaddr;
-		private System.Windows.Forms.TextBox usbaddr;
-		private System.Windows.Forms.TextBox gpibaddr;
+		internal System.Windows.Forms.RadioButton LANType;
+		internal System.Windows.Forms.RadioButton USBType;
+		internal System.Windows.Forms.RadioButton GPIBType;
+		internal System.Windows.Forms.TextBox lanaddr;
+		internal System.Windows.Forms.TextBox usbaddr;
+		internal System.Windows.Forms.TextBox gpibaddr;
 		private System.Windows.Forms.Label label4;
 		private System.Windows.Forms.Label label3;
 		private System.Windows.Forms.Label label2;
-		private System.Windows.Forms.ListBox listBox1;
+		internal System.Windows.Forms.ListBox listBox1;
 		private System.Windows.Forms.Button GetReadings;
 		private System.Windows.Forms.Button ExitProg;
 		/// <summary>
