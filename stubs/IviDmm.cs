@@ -48,10 +48,11 @@ namespace IviDmmDriver
 			{
 				throw new InvalidOperationException("No session is open");
 			}
+			double value = Math.Round(AppliedVolts / resolution) * resolution;
 			double[] values = new double[count];
 			for(int i = 0; i < count; i++)
 			{
-				values[i] = Math.Round(AppliedVolts / resolution) * resolution;
+				values[i] = value;
 			}
 			return values;
 		}
